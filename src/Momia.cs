@@ -59,8 +59,8 @@ public class Momia : MonoBehaviour {
 		// On contact the mummy costs a life, is removed and no longer counts toward the next
 		// level's spawns.
 		if (Vector3.Distance (this.transform.position, target.transform.position) < 0.75f) {
-			target.SendMessage ("RestaVida");
 			PlayerMove.momias--;
+			target.SendMessage ("RestaVida");
 			Destroy (this.gameObject);
 		}
 
