@@ -29,7 +29,7 @@ public static class Programa {
 				break;
 
 			case "key":
-				Motor.Tecla (Enum.Parse<KeyCode> (partes[1]));
+				Motor.Tecla (Enum.Parse<KeyCode> (partes[1]), partes.Length > 2 ? int.Parse (partes[2]) : 1);
 				break;
 
 			case "wait":
@@ -42,7 +42,7 @@ public static class Programa {
 				break;
 
 			default:
-				Console.WriteLine ("commands: tap NAME, hold NAME N, key NAME, wait N, look");
+				Console.WriteLine ("commands: tap NAME, hold NAME N, key NAME [N], wait N, look");
 				break;
 		}
 	}

@@ -14,9 +14,10 @@ public class c : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 
-		// Escape quits from the menu and returns to the menu from any other scene.
+		// Escape quits from the menu and returns to the menu from any other scene; the menu waits
+		// for a new press, so a key still held from the level does not quit.
 		if (isMenu) {
-			if (Input.GetKey (KeyCode.Escape)) {
+			if (Input.GetKeyDown (KeyCode.Escape)) {
 				Application.Quit ();
 			}
 		} else {

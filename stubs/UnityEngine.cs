@@ -240,8 +240,12 @@ namespace UnityEngine
 
 	public static class Input {
 		internal static HashSet<KeyCode> teclas = new HashSet<KeyCode> ();
+		// The key that went down this frame.
+		internal static KeyCode? pulsada;
 
 		public static bool GetKey (KeyCode key) => teclas.Contains (key);
+
+		public static bool GetKeyDown (KeyCode key) => pulsada == key;
 	}
 
 	// Ints kept as "key=value" lines in a small file: PREFS_FILE, else ~/.tumbas.prefs. Each SetInt
@@ -353,10 +357,14 @@ namespace UnityEngine
 			objeto?.SendMessage ("OnMouseUp");
 		}
 
-		public static void Tecla (KeyCode tecla)
+		public static void Tecla (KeyCode tecla, int frames)
 		{
 			Input.teclas.Add (tecla);
-			Frame ();
+			Input.pulsada = tecla;
+			for (int i = 0; i < frames; i++) {
+				Frame ();
+				Input.pulsada = null;
+			}
 			Input.teclas.Remove (tecla);
 		}
 
