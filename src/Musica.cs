@@ -7,10 +7,12 @@ public class Musica : MonoBehaviour {
 	public void Awake ()
 	{
 		// Only the first instance persists across scene loads so the music keeps playing; later
-		// copies are left as they are.
+		// copies are destroyed so that no second music plays over it.
 		if (instance == null) {
 			instance = this;
 			DontDestroyOnLoad (gameObject);
+		} else {
+			Destroy (gameObject);
 		}
 	}
 }

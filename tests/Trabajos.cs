@@ -255,7 +255,7 @@ public class Trabajos {
 	{
 		Screen.SetResolution (0, 0, false);
 		Nivel ();
-		Correr ("key Escape");
+		Correr ("key Escape 5");
 		Assert.Equal ("Menu", Application.loadedLevelName);
 		Assert.Equal ((1280, 800, true), (Screen.width, Screen.height, Screen.fullScreen));
 		Assert.False (Motor.salir);
@@ -287,6 +287,7 @@ public class Trabajos {
 		var musica = Musica.instance.gameObject;
 		Nivel ();
 		Menu ();
+		Assert.Same (musica, Motor.Activos.Single (o => o.GetComponent<Musica> () != null));
 		Nivel ();
 		Assert.Same (musica, Motor.Activos.Single (o => o.GetComponent<Musica> () != null));
 	}
