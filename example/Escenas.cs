@@ -42,7 +42,7 @@ public static class Escenas {
 	static void Menu ()
 	{
 		Objeto ("Musica").Con<Musica> ().gameObject.AddComponent<AudioSource> ();
-		Objeto ("c").Con<c> ().isMenu = true;
+		Objeto ("EscapeControl").Con<EscapeControl> ().isMenu = true;
 		Objeto ("Intersticial").Con<Intersticial> ();
 		var record = Objeto ("Record", 0, -3).Con<GUIText> ();
 		record.gameObject.Con<Record> ();
@@ -127,7 +127,7 @@ public static class Escenas {
 		manager.spawnPoints = Enumerable.Range (0, 6).Select (i => Objeto ("Aparicion", i * 4, 0).transform).ToArray ();
 
 		Objeto ("RellenarTumbas").Con<RellenarTumbas> ();
-		Objeto ("c").Con<c> ();
+		Objeto ("EscapeControl").Con<EscapeControl> ();
 	}
 
 	static CasillaManager Casilla (int x, int z, GameObject pisada)

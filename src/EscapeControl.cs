@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class c : MonoBehaviour {
+public class EscapeControl : MonoBehaviour {
 
 	public bool isMenu;
 
