@@ -18,8 +18,6 @@ public class TouchMenu : MonoBehaviour {
 	[NonSerialized]
 	public static bool whatads2 = false;
 	
-	public TouchMenu () {}
-	
 	public virtual void Start () {
 		// Restores normal time in case the previous scene left it paused or scaled.
 		Time.timeScale = 1;

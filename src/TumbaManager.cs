@@ -98,7 +98,7 @@ public class TumbaManager : MonoBehaviour {
 		this.gameObject.GetComponent<Renderer> ().material = momia4;
 		yield return new WaitForSeconds (1);
 		this.gameObject.GetComponent<Renderer> ().material = momia5;
-		Instantiate (momiaPrefab, this.transform.position + new Vector3 (), momiaPrefab.transform.rotation);
+		Instantiate (momiaPrefab, this.transform.position, momiaPrefab.transform.rotation);
 		PlayerMove.momias++;
 	}
 }
