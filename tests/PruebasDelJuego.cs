@@ -9,14 +9,14 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// The game's jobs, through the scenes the example builds and the commands it takes. The tests
+/// The game, through the scenes the example builds and the commands it takes. The tests
 /// share one engine: each loads its own scene and sets the state it needs.
 /// </summary>
-public class Trabajos {
+public class PruebasDelJuego {
 
 	static readonly string record = Path.Combine (Path.GetTempPath (), "tumbas-" + Guid.NewGuid () + ".prefs");
 
-	static Trabajos ()
+	static PruebasDelJuego ()
 	{
 		Environment.SetEnvironmentVariable ("PREFS_FILE", record);
 		Escenas.Registrar ();
